@@ -1,7 +1,7 @@
 namespace CalmeBex.DeathRelocate
 {
     /// <summary>
-    /// Kept alongside the plugin, though the attribute above uses its own GUID string.
+    /// Kept alongside the plugin, though the plugin's attribute uses its own GUID string.
     /// </summary>
     public static class MyPluginInfo
     {
